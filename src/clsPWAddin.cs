@@ -1,0 +1,70 @@
+using System;
+using PWBaseAddin.TopologyScan.Classes;
+using PWBaseAddin.TopologyScan.Interfaces;
+using PWID.Enumerations;
+using PWID.Interfaces;
+using PWUtil5;
+
+namespace PWBaseAddin
+{
+    /// <summary>
+    /// Base of the add-ins: the host objects it is created with, the device assignments and the
+    /// loaded language.
+    /// </summary>
+    public class clsPWAddin : IPACTwareDescriptor
+    {
+        public clsPWAddin(IHostUIKernel uiKernel, IHost pactware)
+        {
+            UIKernel = uiKernel;
+            PACTware = pactware;
+        }
+
+        public IHostUIKernel UIKernel { get; }
+        public IHost PACTware { get; }
+        public clsDeviceAssignmentList DeviceAssignmentList { get; } = new clsDeviceAssignmentList();
+        public clsLanguage Language { get; set; } = new clsLanguage();
+    }
+
+    /// <summary>
+    /// The topology scan add-in that the host creates.
+    /// </summary>
+    public class clsTopologyScanAddin : clsPWAddin, IAddinTopologyExtension
+    {
+        public clsTopologyScanAddin(IHostUIKernel uiKernel, IHost pactware)
+            : base(uiKernel, pactware)
+        {
+        }
+
+        /// <summary>
+        /// Lists all candidate drivers, not only those that match.
+        /// </summary>
+        public bool ShowAllDevices { get; set; }
+    }
+
+    /// <summary>
+    /// The drivers saved for all devices of a type.
+    /// </summary>
+    public class clsDeviceAssignmentList
+    {
+        public void AddDeviceAssignment(clsCatalogueMatch match, clsSemanticIdList semanticIdList)
+        {
+            throw new NotImplementedException();
+        }
+    }
+
+    public static class AsyncActionHelper
+    {
+        public static void ShowModalWindow(IHostUIKernel uiKernel, IPACTwareDescriptor addin, PACTwareEnumUserinterfaceType type, string command, object parameter)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
+
+namespace PWBaseAddin.TopologyScan.Interfaces
+{
+    public interface IAddinTopologyExtension
+    {
+        bool ShowAllDevices { get; }
+    }
+}
