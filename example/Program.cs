@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using Fdt.Dtm;
 using PWBaseAddin;
 using PWBaseAddin.TopologyScan.Classes;
 using PWBaseAddin.TopologyScan.Classes.Issues;
+using PWID.Interfaces;
 using PWID.StandIn;
 using PWTopologyScan.Controls.Issues;
 
@@ -83,7 +85,13 @@ namespace Example
             Form form = new Form { Text = "Device match", ClientSize = example.Control.Size };
             example.Control.Dock = DockStyle.Fill;
             form.Controls.Add(example.Control);
-            example.Control.UIClosed += (sender, e) => form.Close();
+            example.Control.UIClosed += (sender, e) =>
+            {
+                Console.WriteLine("Driver of the device: " + example.Node.Device?.Name);
+                foreach (KeyValuePair<string, IPACTwareCatalogueNode> assignment in example.Addin.DeviceAssignmentList.Assignments)
+                    Console.WriteLine("Saved assignment: " + assignment.Value.Name + " for " + assignment.Key);
+                form.Close();
+            };
             Application.Run(form);
         }
     }

@@ -52,10 +52,14 @@ namespace PWBaseAddin.TopologyScan.Classes
         public clsTopologyNode Parent { get; }
         public IPACTwareProjectNode ProjectNode { get; }
         public List<clsIssueBase> IssueList { get; } = new List<clsIssueBase>();
+        /// <summary>The driver given to the node, null while it has none.</summary>
+        public IPACTwareCatalogueNode Device { get; private set; }
+        public clsSemanticIdList SemanticIdList { get; private set; }
 
         public void SetNewDevice(IPACTwareCatalogueNode device, clsSemanticIdList semanticIdList)
         {
-            throw new NotImplementedException();
+            Device = device;
+            SemanticIdList = semanticIdList;
         }
     }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using PWBaseAddin.TopologyScan.Classes;
 using PWBaseAddin.TopologyScan.Interfaces;
 using PWID.Enumerations;
@@ -46,9 +48,19 @@ namespace PWBaseAddin
     /// </summary>
     public class clsDeviceAssignmentList
     {
+        /// <summary>
+        /// The saved drivers by the identifying values of their device type, as "MANUFACTURER=0x11;...".
+        /// </summary>
+        public Dictionary<string, IPACTwareCatalogueNode> Assignments { get; } = new Dictionary<string, IPACTwareCatalogueNode>();
+
+        /// <summary>
+        /// Saves the driver for all devices with the same identifying values (semantic id other
+        /// than NONE); it replaces an earlier one for them.
+        /// </summary>
         public void AddDeviceAssignment(clsCatalogueMatch match, clsSemanticIdList semanticIdList)
         {
-            throw new NotImplementedException();
+            IEnumerable<clsSemanticId> ids = semanticIdList.List.Where(value => value.SemanticId != enumSemanticId.NONE).OrderBy(value => value.SemanticId);
+            Assignments[string.Join(";", ids.Select(value => value.SemanticId + "=" + value.DisplayValue))] = match.CatalogueNode;
         }
     }
 
