@@ -4,33 +4,27 @@ using PWBaseAddin.TopologyScan.Classes;
 using PWBaseAddin.TopologyScan.Classes.Issues;
 using PWTopologyScan.Controls.Issues;
 using Xunit;
-using static Tests.ControlTests;
 
 namespace Tests
 {
     /// <summary>
     /// Apply gives the node the selected driver and may save it; Cancel closes the issue UI.
     /// </summary>
-    public class ApplyCancelTests : System.IDisposable
+    public class ApplyCancelTests : ControlTestBase
     {
-        private readonly Form m_Form = new Form();
         private int m_Closed;
 
-        public void Dispose() { m_Form.Dispose(); }
-
-        private ctrlIssueDeviceMatch Show(ctrlIssueDeviceMatch control)
+        private ctrlIssueDeviceMatch ShowCounted(ctrlIssueDeviceMatch control)
         {
             control.UIClosed += (sender, e) => m_Closed++;
-            m_Form.Controls.Add(control);
-            m_Form.Show();
-            return control;
+            return Show(control);
         }
 
         [Fact]
         public void Apply_GivesTheNodeTheDriverAndSavesOnlyWhenChecked()
         {
             ExampleSetup example = new ExampleSetup(false);
-            Show(example.Control);
+            ShowCounted(example.Control);
 
             Find<Button>(example.Control, "btApply").PerformClick();
             Assert.Equal("Level LS-100 DTM", example.Node.Device.Name);
@@ -51,7 +45,7 @@ namespace Tests
         public void Apply_WithoutASelectedCandidateDoesNothing()
         {
             ExampleSetup example = new ExampleSetup(false);
-            Show(example.Control);
+            ShowCounted(example.Control);
 
             Find<C1.Win.C1FlexGrid.C1FlexGrid>(example.Control, "gridData").Row = 0;
             Find<Button>(example.Control, "btApply").PerformClick();
@@ -63,10 +57,10 @@ namespace Tests
         public void Cancel_IsHiddenWithOneIssueAndClosesTheUIWithTwo()
         {
             ExampleSetup example = new ExampleSetup(false);
-            Assert.False(Show(example.Control).Controls.Find("btCancel", true)[0].Visible);
+            Assert.False(ShowCounted(example.Control).Controls.Find("btCancel", true)[0].Visible);
 
             new clsIssueDeviceMatch(example.Node, example.Issue.ScanEngine, example.Issue.Protocol, new clsSemanticIdList());
-            ctrlIssueDeviceMatch control = Show(new ctrlIssueDeviceMatch(example.Issue, example.Addin));
+            ctrlIssueDeviceMatch control = ShowCounted(new ctrlIssueDeviceMatch(example.Issue, example.Addin));
             Button cancel = Find<Button>(control, "btCancel");
             Assert.True(cancel.Visible);
             cancel.PerformClick();

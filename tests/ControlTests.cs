@@ -14,29 +14,28 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The jobs of the control, opened as the example opens it.
+    /// Shows a control of the example in a window and reads its parts as a user sees them.
     /// </summary>
-    public class ControlTests : IDisposable
+    public abstract class ControlTestBase : IDisposable
     {
         private readonly Form m_Form = new Form();
 
         public void Dispose() { m_Form.Dispose(); }
 
-        private ExampleSetup Show(ExampleSetup example)
+        protected ctrlIssueDeviceMatch Show(ctrlIssueDeviceMatch control)
         {
-            example.Control.Dock = DockStyle.Fill;
-            m_Form.Controls.Add(example.Control);
+            m_Form.Controls.Add(control);
             m_Form.Show();
             Application.DoEvents();
-            return example;
+            return control;
         }
 
-        internal static T Find<T>(Control control, string name) where T : Control
+        protected static T Find<T>(Control control, string name) where T : Control
         {
             return (T)control.Controls.Find(name, true).Single();
         }
 
-        internal static object[] Column(ExampleSetup example, string grid, string col)
+        protected static object[] Column(ExampleSetup example, string grid, string col)
         {
             C1FlexGrid flexGrid = Find<C1FlexGrid>(example.Control, grid);
             return Enumerable.Range(1, flexGrid.Rows.Count - 1).Select(r => flexGrid.Rows[r][col]).ToArray();
@@ -45,7 +44,7 @@ namespace Tests
         /// <summary>
         /// The shipped compare images are blank alike; this gives each a colour that tells its index.
         /// </summary>
-        internal static void MarkImages(ctrlIssueDeviceMatch control)
+        protected static void MarkImages(ctrlIssueDeviceMatch control)
         {
             ImageList images = (ImageList)typeof(ctrlIssueDeviceMatch).GetField("imgLstSemantic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
             for (int i = 0; i < 5; i++)
@@ -56,16 +55,23 @@ namespace Tests
             }
         }
 
-        internal static int[] ImageIndices(ExampleSetup example)
+        protected static int[] ImageIndices(ExampleSetup example)
         {
             C1FlexGrid grid = Find<C1FlexGrid>(example.Control, "gridSemantic");
             return Enumerable.Range(1, grid.Rows.Count - 1).Select(r => ((Bitmap)grid.Rows[r].Images[0]).GetPixel(0, 0).R / 10).ToArray();
         }
+    }
 
+    /// <summary>
+    /// The jobs of the control, opened as the example opens it.
+    /// </summary>
+    public class ControlTests : ControlTestBase
+    {
         [Fact]
         public void Open_FillsBothGridsWithTheBestMatchSelected()
         {
-            ExampleSetup example = Show(new ExampleSetup(false));
+            ExampleSetup example = new ExampleSetup(false);
+            Show(example.Control);
 
             Assert.Equal(new object[] { "Tag", "Address", "Manufacturer", "Device type", "Revision" }, Column(example, "gridSemantic", "SEMANTICID"));
             Assert.Equal(new object[] { "LT-101", "3", "0x11", "0x25", "2" }, Column(example, "gridSemantic", "SCANINFO"));
@@ -80,7 +86,8 @@ namespace Tests
         [Fact]
         public void ShowAllDevices_ListsTheCandidatesThatDoNotMatch()
         {
-            ExampleSetup example = Show(new ExampleSetup(true));
+            ExampleSetup example = new ExampleSetup(true);
+            Show(example.Control);
 
             Assert.Equal(new object[] { 100, 66, 33, 0 }, Column(example, "gridData", "MATCH"));
             Assert.Equal("Pressure PT-20 DTM", Column(example, "gridData", "DEVICEDTM")[3]);
@@ -89,7 +96,8 @@ namespace Tests
         [Fact]
         public void SelectingACandidate_ComparesTheScannedValuesWithIt()
         {
-            ExampleSetup example = Show(new ExampleSetup(false));
+            ExampleSetup example = new ExampleSetup(false);
+            Show(example.Control);
             C1FlexGrid grid = Find<C1FlexGrid>(example.Control, "gridData");
             MarkImages(example.Control);
 
@@ -110,7 +118,8 @@ namespace Tests
                 key.SetValue("ShowSemanticId", "yes");
             try
             {
-                ExampleSetup example = Show(new ExampleSetup(false));
+                ExampleSetup example = new ExampleSetup(false);
+                Show(example.Control);
 
                 Assert.True(Find<Panel>(example.Control, "panelDebug").Visible);
                 Assert.Equal(new object[] { "Tag (TAG)", "Address (ADDRESS)", "Manufacturer (MANUFACTURER)", "Device type (DEVICETYPE)", "Revision (REVISION)" }, Column(example, "gridSemantic", "SEMANTICID"));
@@ -130,7 +139,7 @@ namespace Tests
             example.Addin.Language["gridSemantic2"] = "Gerät";
             example.Addin.Language["btMore"] = "Mehr ...";
             example.Addin.Language["label1"] = "Berechnung:";
-            Show(example);
+            Show(example.Control);
 
             C1FlexGrid data = Find<C1FlexGrid>(example.Control, "gridData");
             Assert.Equal(new[] { "Treiber", "Match" }, new[] { data.Cols[0].Caption, data.Cols[1].Caption });
