@@ -42,6 +42,14 @@ namespace Example
             Candidate("Level LS-100 DTM", enumSupportLevel.SPECIFIC, "0x11", "0x25", "2");
             Candidate("Vendor generic DTM", enumSupportLevel.GENERIC, "0x11", null, null);
 
+            // drivers that are not candidates, for "More ...": FDT 1.2.1, FDT 1.2 and FDT 2 identification
+            Host.Catalogue.Add(new CatalogueNode("Level LS-200 DTM", @"<FDT xmlns=""x-schema:DTMIdentSchema.xml""><DeviceIdentification manufacturerId=""0x11"" deviceTypeId=""0x26"" deviceRevision=""1""/></FDT>"));
+            Host.Catalogue.Add(new CatalogueNode("Level LS-90 DTM", "", @"<DtmDeviceType manufacturerId=""0x11"" deviceTypeId=""0x24"" deviceRevision=""5""/>"));
+            DeviceIdentInfo radar = new DeviceIdentInfo();
+            radar.IdValues.Add("MANUFACTURER", "0x22");
+            radar.IdValues.Add("DEVICETYPE", "0x07");
+            Host.Catalogue.Add(new CatalogueNode("Radar RD-7 DTM", new ReadOnlyCollection<DeviceIdentInfo>(new[] { radar })));
+
             Control = new ctrlIssueDeviceMatch(Issue, Addin);
         }
 

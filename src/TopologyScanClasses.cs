@@ -110,7 +110,13 @@ namespace PWBaseAddin.TopologyScan.Classes
         {
             CatalogueNode = node;
             SupportLevel = supportLevel;
-            if (identInfo != null)
+            // the values come from the DevId DeviceIdentification element, else from the FDT 2 identification
+            if (devid != null)
+            {
+                foreach (XmlElement value in devid.GetElementsByTagName("IdValue", devid.NamespaceURI))
+                    AddValue(value.GetAttribute("semanticId"), value.GetAttribute("value"));
+            }
+            else if (identInfo != null)
             {
                 foreach (KeyValuePair<string, string> value in identInfo.IdValues)
                     AddValue(value.Key, value.Value);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using PWBaseAddin.TopologyScan.Classes;
@@ -66,9 +65,12 @@ namespace PWBaseAddin
 
     public static class AsyncActionHelper
     {
+        /// <summary>
+        /// Shows the add-in's window through the host and returns when it is closed.
+        /// </summary>
         public static void ShowModalWindow(IHostUIKernel uiKernel, IPACTwareDescriptor addin, PACTwareEnumUserinterfaceType type, string command, object parameter)
         {
-            throw new NotImplementedException();
+            uiKernel.EndShowUserInterface(uiKernel.BeginShowUserInterface(addin, type, command, parameter, null, null));
         }
     }
 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using PWID.Enumerations;
@@ -22,7 +23,7 @@ namespace PWID.StandIn
         public IPACTwareProjectNode SelectedProjectNode { get; private set; }
         public IPACTwareCatalogueNode SelectedCatalogueNode { get; private set; }
         public string LocalMachineRegistryPath { get; set; } = @"SOFTWARE\StandInHost\";
-        public string XslPath { get; set; } = AppDomain.CurrentDomain.BaseDirectory + "Xsl";
+        public string XslPath { get; set; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Xsl");
         public IHostKernel PACTwareKernel { get { return this; } }
         public IHostSystemInformation SystemInformation { get { return this; } }
 
