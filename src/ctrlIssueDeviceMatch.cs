@@ -331,8 +331,9 @@ namespace PWTopologyScan.Controls.Issues
                 object state = ar.AsyncState;
                 rc = Addin.UIKernel.PACTwareKernel.EndSetSelectedProjectNode(ar);
             }
-            catch
+            catch (Exception exc)
             {
+                PWDebug.ShowException(exc);
             }
 
             if (rc)
