@@ -57,7 +57,7 @@ namespace Tests
         public void Cancel_IsHiddenWithOneIssueAndClosesTheUIWithTwo()
         {
             ExampleSetup example = new ExampleSetup(false);
-            Assert.False(ShowCounted(example.Control).Controls.Find("btCancel", true)[0].Visible);
+            Assert.False(Find<Button>(ShowCounted(example.Control), "btCancel").Visible);
 
             new clsIssueDeviceMatch(example.Node, example.Issue.ScanEngine, example.Issue.Protocol, new clsSemanticIdList());
             ctrlIssueDeviceMatch control = ShowCounted(new ctrlIssueDeviceMatch(example.Issue, example.Addin));

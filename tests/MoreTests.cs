@@ -105,7 +105,7 @@ namespace Tests
         [Fact]
         public void WithoutTheCatalogueAddin_MoreIsDisabled()
         {
-            Assert.False(new ExampleSetup(false, false).Control.Controls.Find("btMore", true)[0].Enabled);
+            Assert.False(Find<Button>(new ExampleSetup(false, false).Control, "btMore").Enabled);
         }
     }
 }
