@@ -13,11 +13,8 @@ using PWUtil5.ButtonLibrary;
 using Fdt.Dtm;
 using C1.Win.C1FlexGrid;
 using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Text;
 using System.Xml;
 using System.Collections.ObjectModel;
-using System.Runtime;
 
 namespace PWTopologyScan.Controls.Issues
 {
@@ -328,7 +325,6 @@ namespace PWTopologyScan.Controls.Issues
 
             try
             {
-                object state = ar.AsyncState;
                 rc = Addin.UIKernel.PACTwareKernel.EndSetSelectedProjectNode(ar);
             }
             catch (Exception exc)
@@ -437,8 +433,7 @@ namespace PWTopologyScan.Controls.Issues
                         // devid stays null unless the transformed XML is not empty.
                         if (!String.IsNullOrEmpty(identinfo))
                         {
-                            clsXml xml = new clsXml() ;
-                            xml = new clsXml("DevId", @"x-schema:DTMDeviceTypeIdentSchema.xml") { XmlStream = identinfo } ;
+                            clsXml xml = new clsXml("DevId", @"x-schema:DTMDeviceTypeIdentSchema.xml") { XmlStream = identinfo } ;
                             devid = xml.GetFirstElement(@"DevId:FDT/DevId:DeviceIdentifications/DevId:DeviceIdentification") ;
                         }
 

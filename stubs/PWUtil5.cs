@@ -37,9 +37,11 @@ namespace PWUtil5
         private readonly XmlDocument m_Document = new XmlDocument();
         private readonly XmlNamespaceManager m_Namespaces;
 
-        public clsXml() { m_Namespaces = new XmlNamespaceManager(m_Document.NameTable); }
-
-        public clsXml(string prefix, string namespaceUri) : this() { m_Namespaces.AddNamespace(prefix, namespaceUri); }
+        public clsXml(string prefix, string namespaceUri)
+        {
+            m_Namespaces = new XmlNamespaceManager(m_Document.NameTable);
+            m_Namespaces.AddNamespace(prefix, namespaceUri);
+        }
 
         public string XmlStream { set { m_Document.LoadXml(value); } }
 
