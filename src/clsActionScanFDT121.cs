@@ -60,9 +60,9 @@ namespace PWBaseAddin.TopologyScan.Classes.Actions
     /// <summary>
     /// The state of an async action: its result, id and value
     /// </summary>
-    public class ActionParameterResult1<T>
+    public class ActionParameterResult<T>
     {
-        public ActionParameterResult1(object result, string id, T value)
+        public ActionParameterResult(object result, string id, T value)
         {
             Result = result;
             Id = id;

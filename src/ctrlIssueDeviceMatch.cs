@@ -468,7 +468,7 @@ namespace PWTopologyScan.Controls.Issues
                 if (prn != null)
                 {
                     String id = clsGuid.GetGuid(false);
-                    Addin.UIKernel.PACTwareKernel.BeginSetSelectedProjectNode(id, prn, PWBO_SetSelectedProjectNodeCallback, new ActionParameterResult1<IPACTwareProjectNode>(null, id, prn));
+                    Addin.UIKernel.PACTwareKernel.BeginSetSelectedProjectNode(id, prn, PWBO_SetSelectedProjectNodeCallback, new ActionParameterResult<IPACTwareProjectNode>(null, id, prn));
                 }
             }
 
