@@ -63,7 +63,7 @@ namespace Tests
     }
 
     /// <summary>
-    /// The jobs of the control, opened as the example opens it.
+    /// What the control shows and does, opened as the example opens it.
     /// </summary>
     public class ControlTests : ControlTestBase
     {

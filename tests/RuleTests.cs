@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The rules that the jobs rest on: comparing values, finding a driver's value, the score.
+    /// The rules that the control rests on: comparing values, finding a driver's value, the score.
     /// </summary>
     public class RuleTests
     {
